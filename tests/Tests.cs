@@ -31,10 +31,10 @@ public class Tests
   [Fact]
   public void EquippedWeaponStaysUnlessHotbarUnequip()
   {
-    Plugin.EnableHotBarWeaponUnequip.Value = false;
-    Assert.Equal("01000", Press(2, 2));
     Plugin.EnableHotBarWeaponUnequip.Value = true;
     Assert.Equal("00000", Press(2, 2));
+    Plugin.EnableHotBarWeaponUnequip.Value = false;
+    Assert.Equal("01000", Press(2, 2));
   }
 
   [Fact]
