@@ -15,6 +15,7 @@ public class ItemDrop
     public ItemType m_itemType;
     public bool m_equipped;
     public Item m_shared => this;
+
     public bool IsWeapon() => m_itemType <= ItemType.TwoHandedWeapon;
   }
 }
