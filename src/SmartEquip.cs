@@ -49,7 +49,7 @@ namespace SmartEquip
       /// </summary>
       static bool Prefix(Player __instance, int index)
       {
-        List<ItemDrop.ItemData> tmp = new List<ItemDrop.ItemData>();
+        List<ItemDrop.ItemData> shields = new List<ItemDrop.ItemData>();
 
         // Get the selected item in hotbar
         var hbItem = __instance.m_inventory.GetItemAt(index - 1, 0);
@@ -67,12 +67,12 @@ namespace SmartEquip
           if (SmartEquip.EnableAutoShieldEquip.Value)
           {
             // Try to equip a shield
-            __instance.m_inventory.GetAllItems(ItemDrop.ItemData.ItemType.Shield, tmp);
-            if (hbItem.m_shared.m_itemType == ItemDrop.ItemData.ItemType.OneHandedWeapon && tmp.Count > 0)
+            __instance.m_inventory.GetAllItems(ItemDrop.ItemData.ItemType.Shield, shields);
+            if (hbItem.m_shared.m_itemType == ItemDrop.ItemData.ItemType.OneHandedWeapon && shields.Count > 0)
             {
               // The shield is equipped before the game's handler runs for the weapon; with several
               // shields, the first one returned by the inventory is used.
-              __instance.EquipItem(tmp[0]);
+              __instance.EquipItem(shields[0]);
             }
 
           }
